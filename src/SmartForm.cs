@@ -345,9 +345,6 @@ namespace SmartGadget
                         #endregion
                     }
 
-                    if (Config.REMOTE && remoteON)
-                        GererConnexionData();
-
                     table.Controls.Add(ligne, 0, table.RowCount);
                     table.RowCount++;
 
@@ -368,6 +365,10 @@ namespace SmartGadget
                     #endregion
                 }
                 resume += "----End Analyse----";
+
+                // SendData sends every drive, so it is started once per refresh.
+                if (Config.REMOTE && remoteON)
+                    GererConnexionData();
              
                 if (Config.LOG)
                 {
@@ -477,7 +478,7 @@ namespace SmartGadget
 
                 AfficherInfos();
 
-                RegistryKey key = Registry.CurrentUser.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run", true);
+                RegistryKey key = Registry.CurrentUser.CreateSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run");
                 // Autostart is a value under the current user's Run key, added or removed to match
                 // the AUTOSTART setting.
                 if (key.GetValue("SmartStatusMonitor") == null && Config.AUTOSTART)
