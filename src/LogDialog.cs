@@ -11,7 +11,7 @@ namespace SmartGadget
             InitializeComponent();
             string filename = Path.Combine(Application.StartupPath, Application.ProductName + ".log");
             if (File.Exists(filename))
-                textLog.Text = File.ReadAllText(filename);
+                textLog.Lines = File.ReadAllLines(filename);
         }
     }
 }

@@ -407,7 +407,8 @@ namespace SmartGadget
                             // The timeout is 10 seconds per message, not per batch.
                             mailClient.Timeout = 10000;
                             mailClient.DeliveryMethod = SmtpDeliveryMethod.Network;
-                            mailClient.UseDefaultCredentials = true;
+                            // Same as UseDefaultCredentials = true, whose setter Mono does not support.
+                            mailClient.Credentials = CredentialCache.DefaultNetworkCredentials;
 
                             // Addresses may be separated by comma, semicolon, slash or space. Each
                             // recipient gets a separate message, and a send failure stops the

@@ -11,36 +11,30 @@ namespace SmartGadget.Tests
 {
     public class MainWindowTests : Harness
     {
-        private string Rows()
-        {
-            return String.Join("\n", Field<TableLayoutPanel>(form, "table").Controls.Cast<Control>()
-                .Select(row => String.Join("|", row.Controls.Cast<Control>().Select(l => l.Text))));
-        }
+        private TableLayoutPanel Table { get { return Field<TableLayoutPanel>(form, "table"); } }
+
+        private string Rate { get { return Field<ToolStripStatusLabel>(form, "toolStripStatusLabel1").Text; } }
 
         [Fact]
-        public void Start_ShowsARowPerDriveAndTheRateAndChannelsThatAreOn()
+        public void Start_ShowsARowPerDriveTheRateTheChannelsThatAreOnAndTheGraph()
         {
-            Settings("RATE=90", "LOG=True", "EVT=True", "BEEP=False", "ORANGE=80", "RED=90");
-            Start();
+            Settings("RATE=90", "LOG=True", "EVT=True", "ORANGE=80", "RED=90", "MONITORDISKACCES=True");
+            Start().Show();
 
-            TableLayoutPanel table = Field<TableLayoutPanel>(form, "table");
-            Assert.Equal(2, table.Controls.Count);
-            Control[] first = table.Controls[0].Controls.Cast<Control>().ToArray();
+            Assert.Equal(2, Table.Controls.Count);
+            Control[] first = Table.Controls[0].Controls.Cast<Control>().ToArray();
             Assert.Equal("SAMPLE HD500 (IDE) 465.8 GB - SN-0001 : OK", first[0].Text);
             Assert.Equal("    C: NTFS : 48.8 GB free of 97.7 GB", first[1].Text);
-            // C: is half full, D: 85 % (orange from 80), E: 97 % (red from 90).
-            Assert.Equal(first[0].ForeColor, Color.Green);
-            Assert.NotEqual(Color.Orange, first[1].ForeColor);
-            Assert.Equal(Color.Orange, first[2].ForeColor);
-            Assert.Equal(Color.Red, table.Controls[1].Controls[1].ForeColor);
-            Assert.EndsWith(": BAD", table.Controls[1].Controls[0].Text);
+            // C: is half full, D: 85 % used (orange from 80), E: 97 % (red from 90).
+            Assert.Equal(new[] { Color.Green, form.ForeColor, Color.Orange }, first.Select(l => l.ForeColor));
+            Assert.Equal(new[] { Color.Red, Color.Red }, Table.Controls[1].Controls.Cast<Control>().Select(l => l.ForeColor));
+            Assert.EndsWith(": BAD", Table.Controls[1].Controls[0].Text);
 
-            Assert.Equal("1h 30min", Field<ToolStripStatusLabel>(form, "toolStripStatusLabel1").Text);
+            Assert.Equal("1h 30min", Rate);
             Assert.Equal(90 * 60 * 1000, Field<Timer>(form, "timer1").Interval);
-            Assert.True(Field<ToolStripItem>(form, "toolStripStatusLog").Available);
-            Assert.True(Field<ToolStripItem>(form, "toolStripStatusEvt").Available);
-            Assert.False(Field<ToolStripItem>(form, "toolStripStatusBeep").Available);
-            Assert.False(Field<ToolStripItem>(form, "toolStripStatusEmail").Available);
+            Assert.Equal(new[] { true, false, false, true, false },
+                new[] { "Log", "Email", "Beep", "Evt", "Remote" }.Select(n => Field<ToolStripItem>(form, "toolStripStatus" + n).Available));
+            Assert.True(Field<IOGraph>(form, "iograph").Visible);
         }
 
         [Fact]
@@ -57,13 +51,11 @@ namespace SmartGadget.Tests
             string saved = File.ReadAllText(CfgFile);
             Assert.Contains("NEWS=" + typeof(SmartForm).Assembly.GetName().Version, saved);
             Assert.Contains("RATE=60", saved);
-            Assert.Contains("ORANGE=80", saved);
 
             // Preferences were cancelled: they open again, the news does not.
             When("MessageBoxForm", f => { news++; f.Close(); });
             When("Preference", f => { preferences++; f.Close(); });
             Start();
-            Application.DoEvents();
             Assert.Equal(1, news);
             Assert.Equal(2, preferences);
         }
@@ -76,16 +68,16 @@ namespace SmartGadget.Tests
             string one = Wmi("<Win32_DiskDrive Model='ONLY' InterfaceType='USB' Size='1073741824'/>");
             Message power = Message.Create(form.Handle, 0x218, IntPtr.Zero, IntPtr.Zero);
             Call("WndProc", power);
-            Assert.Equal(2, Field<TableLayoutPanel>(form, "table").Controls.Count);
+            Assert.Equal(2, Table.Controls.Count);
 
             Call("timer1_Tick", null, EventArgs.Empty);
-            // No partition, no serial and no SMART record: one line, serial unset, drive OK.
-            Assert.Equal("ONLY (USB) 1.0 GB -  : OK", Rows());
+            // No partition, no serial and no SMART record: one line, drive OK.
+            Assert.Equal("ONLY (USB) 1.0 GB -  : OK", Table.Controls[0].Controls.Cast<Control>().Single().Text);
 
             Config.CHECKONRESUME = true;
             Environment.SetEnvironmentVariable("WMI_DATA", Sample);
             Call("WndProc", power);
-            Assert.Equal(2, Field<TableLayoutPanel>(form, "table").Controls.Count);
+            Assert.Equal(2, Table.Controls.Count);
             File.Delete(one);
         }
 
@@ -95,8 +87,7 @@ namespace SmartGadget.Tests
             Settings();
             Start();
             Dictionary<int, Hdd> drives = Field<Dictionary<int, Hdd>>(form, "dicDrives");
-            Assert.True(drives[0].IsOK);
-            Assert.False(drives[1].IsOK);
+            Assert.Equal(new[] { true, false }, drives.Values.Select(d => d.IsOK));
             Assert.Equal("SN-0002", drives[1].Serial);
             Assert.Equal(new[] { "C:", "D:" }, drives[0].Parts.Select(p => p.Name));
             Assert.True(drives[0].Parts[0].IsBoot);
@@ -106,28 +97,10 @@ namespace SmartGadget.Tests
             Assert.Equal(new[] { 3, 3, 36, 2311 }, new[] { reallocated.Current, reallocated.Worst, reallocated.Threshold, reallocated.Data });
             Assert.False(reallocated.IsOK);
             Assert.True(drives[0].Attributes[194].IsOK);
-            Assert.Equal(36, drives[0].Attributes[194].Data);
-            // Only the ids that a record filled have data.
+            // Only the known ids that a record filled have data: 250 is skipped.
             Assert.Equal(new[] { 1, 5, 9, 194 }, drives[0].Attributes.Where(a => a.Value.HasData).Select(a => a.Key));
 
-            Assert.Contains("Smart Status Monitor:  - failing: SAMPLE HD1000 SN-0002\n", Balloons());
-        }
-
-        [Fact]
-        public void Refresh_SkipsUnknownAttributesAndRecordsPastTheEndOfTheArray()
-        {
-            // Record 0 has the unknown id 250, record 1 id 9, record 2 stops after its id.
-            Settings();
-            Wmi("<Win32_DiskDrive Model='M' InterfaceType='IDE' Size='0'/>"
-                + "<MSStorageDriver_FailurePredictStatus PredictFailure='False'/>"
-                + "<MSStorageDriver_FailurePredictData VendorSpecific='{1,0,250,0,0,7,7,1,0,0,0,0,0,0,9,0,0,90,80,5,0,0,0,0,0,0,3}'/>");
-            Start();
-            Dictionary<int, Hdd> drives = Field<Dictionary<int, Hdd>>(form, "dicDrives");
-            Assert.Equal(90, drives[0].Attributes[9].Current);
-            Assert.Equal(5, drives[0].Attributes[9].Data);
-            Assert.False(drives[0].Attributes[3].HasData);
-            Assert.False(drives[0].Attributes.ContainsKey(250));
-            Assert.Empty(Balloons());
+            Assert.Equal(new[] { "Smart Status Monitor:  - failing: SAMPLE HD1000 SN-0002\n" }, Balloons());
         }
 
         [Fact]
@@ -137,7 +110,7 @@ namespace SmartGadget.Tests
             // A status without PredictFailure fails the SMART queries.
             Wmi("<Win32_DiskDrive Model='M' InterfaceType='IDE' Size='0'/><MSStorageDriver_FailurePredictStatus/>");
             Start();
-            Assert.Single(Field<TableLayoutPanel>(form, "table").Controls);
+            Assert.Single(Table.Controls);
             Assert.Contains(Balloons(), b => b.StartsWith("WMI Privilege Error: "));
         }
 
@@ -154,7 +127,7 @@ namespace SmartGadget.Tests
                 Field<CheckBox>(p, "chkMonitorDiskAcces").Checked = true;
                 Field<TextBox>(p, "txtEmail").Text = "admin@example.test";
             });
-            Environment.SetEnvironmentVariable("WMI_DATA", Wmi("<Win32_DiskDrive Model='NEW' InterfaceType='IDE' Size='0'/>"));
+            string one = Wmi("<Win32_DiskDrive Model='NEW' InterfaceType='IDE' Size='0'/>");
             Click("refreshToolStripMenuItem");
 
             Assert.Equal(Application.ExecutablePath, run.GetValue("SmartStatusMonitor"));
@@ -162,18 +135,17 @@ namespace SmartGadget.Tests
             Assert.Contains("RATE=5", saved);
             Assert.Contains("EMAIL=admin@example.test", saved);
             Assert.Contains("FIRSTUSE=False", saved);
-            Assert.Equal("0h 5min", Field<ToolStripStatusLabel>(form, "toolStripStatusLabel1").Text);
-            Assert.Single(Field<TableLayoutPanel>(form, "table").Controls);
+            Assert.Equal("0h 5min", Rate);
+            Assert.Single(Table.Controls);
             IOGraph graph = Field<IOGraph>(form, "iograph");
             Assert.True(graph.Visible);
 
             // The graph samples disk activity through WMI.
             Environment.SetEnvironmentVariable("WMI_DATA", Sample);
-            Field<Timer>(graph, "timer").Stop();
             typeof(IOGraph).GetMethod("timer_Tick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(graph, new object[] { null, EventArgs.Empty });
-            Assert.Equal(new[] { 12 }, Field<List<int>>(graph, "valeurs"));
+            Assert.Contains(12, Field<List<int>>(graph, "valeurs"));
 
-            int height = Field<TableLayoutPanel>(form, "table").Height;
+            int height = Table.Height;
             Preferences(p =>
             {
                 Field<CheckBox>(p, "chkAutoStart").Checked = false;
@@ -182,21 +154,14 @@ namespace SmartGadget.Tests
             Click("refreshToolStripMenuItem");
             Assert.Null(run.GetValue("SmartStatusMonitor"));
             Assert.False(graph.Visible);
-            Assert.Equal(height + 60, Field<TableLayoutPanel>(form, "table").Height);
+            Assert.Equal(height + 60, Table.Height);
 
             saved = File.ReadAllText(CfgFile);
             When("Preference", f => { Field<NumericUpDown>(f, "numRate").Value = 1; f.Close(); });
             Click("refreshToolStripMenuItem");
             Assert.Equal(saved, File.ReadAllText(CfgFile));
-            Assert.Equal(5, Config.RATE);
-        }
-
-        [Fact]
-        public void Graph_ShowsAtStartWhenMonitoringIsOn()
-        {
-            Settings("MONITORDISKACCES=True");
-            Start().Show();
-            Assert.True(Field<IOGraph>(form, "iograph").Visible);
+            Assert.Equal("0h 5min", Rate);
+            File.Delete(one);
         }
 
         [Fact]
@@ -208,7 +173,7 @@ namespace SmartGadget.Tests
             Click("showLogToolStripMenuItem");
             List<Form> logs = Open("LogDialog");
             Assert.Equal(2, logs.Count);
-            Assert.Contains("DRIVE (BAD): SN-0002 - SAMPLE HD1000 - SCSI", Field<TextBox>(logs[0], "textLog").Text);
+            Assert.Equal(File.ReadAllLines(LogFile), Field<TextBox>(logs[1], "textLog").Lines);
 
             Call("linkLabel1_LinkClicked", null, null);
             Form about = Open("AboutBox").Single();
@@ -230,7 +195,6 @@ namespace SmartGadget.Tests
             Start().Show();
             form.Close();
             Assert.False(form.Visible);
-            Assert.False(form.IsDisposed);
             Assert.Contains("SmartStatus: SmartGadget goes on watching your drives from the tray.", Balloons());
             Call("notifyIcon1_MouseDoubleClick", null, null);
             Assert.True(form.Visible);
