@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -83,7 +84,9 @@ namespace SmartGadget.Tests
             Stopwatch wait = Stopwatch.StartNew();
             while (reports.Count == 0 && wait.ElapsedMilliseconds < 10000)
                 Thread.Sleep(50);
-            string[] entries = reports[0].Split(new[] { Environment.MachineName + "|" }, StringSplitOptions.RemoveEmptyEntries);
+            // One report a refresh.
+            Thread.Sleep(500);
+            string[] entries = reports.Single().Split(new[] { Environment.MachineName + "|" }, StringSplitOptions.RemoveEmptyEntries);
             Assert.Equal(2, entries.Length);
             Assert.Contains("<Model>SAMPLE HD500</Model>", entries[0]);
             Assert.Contains("<Serial>SN-0001</Serial><Index>0</Index><IsOK>true</IsOK><Parts><Part><Name>C:</Name><Type>NTFS</Type>", entries[0]);
