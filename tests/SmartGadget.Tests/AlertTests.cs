@@ -13,8 +13,6 @@ namespace SmartGadget.Tests
 {
     public class AlertTests : Harness
     {
-        private static readonly string Healthy = "<Win32_DiskDrive Model='GOOD' InterfaceType='IDE' Size='0'/>";
-
         // A minimal SMTP server on this machine's port 25: each message as "recipient|subject|body".
         private static List<string> Smtp(TcpListener listener)
         {
@@ -72,7 +70,7 @@ namespace SmartGadget.Tests
                 Assert.Contains("DRIVE (BAD): SN-0002 - SAMPLE HD1000 - SCSI", messages[0]);
 
                 messages.Clear();
-                Wmi(Healthy);
+                Wmi("<Win32_DiskDrive Model='GOOD' InterfaceType='IDE' Size='0'/>");
                 Start().Dispose();
                 Assert.Empty(messages);
 
