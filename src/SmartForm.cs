@@ -71,9 +71,9 @@ namespace SmartGadget
             if (String.IsNullOrEmpty(Config.REMOTESERVER))
                 return;
 
+            Socket sender = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
             try
             {
-                Socket sender = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
                 IPHostEntry ipHostInfo = System.Net.Dns.GetHostEntry(Config.REMOTESERVER);
                 IPAddress[] addresses = ipHostInfo.AddressList;
                 if (addresses.Length == 0)
@@ -100,6 +100,7 @@ namespace SmartGadget
                 }
             }
             catch { }
+            finally { sender.Close(); }
         }
 
         private void GererConnexionData()
@@ -113,9 +114,9 @@ namespace SmartGadget
 
         private void SendData()
         {
+            Socket sender = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
             try
             {
-                Socket sender = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
                 IPHostEntry ipHostInfo = System.Net.Dns.GetHostEntry(Config.REMOTESERVER);
                 IPAddress[] addresses = ipHostInfo.AddressList;
                 if (addresses.Length == 0)
@@ -133,13 +134,14 @@ namespace SmartGadget
                         hdd.Serialize(ms);
                         // Each entry is sent as the machine name, a "|" separator, then the
                         // serialized drive as ASCII.
-                        string entry = Environment.MachineName + "|" + Encoding.ASCII.GetString(ms.GetBuffer());
+                        string entry = Environment.MachineName + "|" + Encoding.ASCII.GetString(ms.ToArray());
                         sender.Send(System.Text.Encoding.ASCII.GetBytes(entry));
                     }
                     sender.Close();
                 }
             }
             catch { }
+            finally { sender.Close(); }
         }
         #endregion
 
@@ -486,6 +488,7 @@ namespace SmartGadget
                     key.SetValue("SmartStatusMonitor", Application.ExecutablePath.ToString());
                 if (key.GetValue("SmartStatusMonitor") != null && !Config.AUTOSTART)
                     key.DeleteValue("SmartStatusMonitor", false);
+                key.Close();
 
                 Config.FIRSTUSE = false;
                 Config.save();
@@ -576,14 +579,16 @@ namespace SmartGadget
 
         private void notifyIcon1_MouseMove(object sender, MouseEventArgs e)
         {
-            // NotifyIcon.Text may not exceed 63 characters. Only the first failing drive is added.
+            // NotifyIcon.Text may not exceed 63 characters, so the text is cut there. Only the first
+            // failing drive is added.
             notifyIcon1.Text = "Smart Status Monitor";
 
             foreach (KeyValuePair<int, Hdd> kvp in dicDrives)
             {
                 if (!kvp.Value.IsOK)
                 {
-                    notifyIcon1.Text += LocRM.GetString("notifySmartError") + " " + kvp.Value.Model + "\n";
+                    string text = notifyIcon1.Text + LocRM.GetString("notifySmartError") + " " + kvp.Value.Model + "\n";
+                    notifyIcon1.Text = text.Length > 63 ? text.Substring(0, 63) : text;
                     break;
                 }
             }

@@ -36,7 +36,7 @@ class RemoteServer
                     read = stream.Read(buffer, 0, buffer.Length);
                     text += Encoding.ASCII.GetString(buffer, 0, read);
                 }
-                // An entry ends with its drive's closing tag, and NUL bytes of its buffer may follow.
+                // An entry ends with its drive's closing tag.
                 foreach (string entry in text.Replace("</Hdd>", "</Hdd>\0").Split(new[] { '\0' }, StringSplitOptions.RemoveEmptyEntries))
                     Console.WriteLine(entry);
             }

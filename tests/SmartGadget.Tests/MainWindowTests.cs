@@ -119,7 +119,8 @@ namespace SmartGadget.Tests
         {
             Settings("RATE=60");
             Start().Show();
-            RegistryKey run = Registry.CurrentUser.CreateSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run");
+            // Read through a new key each time: under Mono, closing a key closes every key open on its path.
+            Func<object> autostart = () => Registry.CurrentUser.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run").GetValue("SmartStatusMonitor");
             Preferences(p =>
             {
                 Field<NumericUpDown>(p, "numRate").Value = 5;
@@ -130,7 +131,7 @@ namespace SmartGadget.Tests
             string one = Wmi("<Win32_DiskDrive Model='NEW' InterfaceType='IDE' Size='0'/>");
             Click("refreshToolStripMenuItem");
 
-            Assert.Equal(Application.ExecutablePath, run.GetValue("SmartStatusMonitor"));
+            Assert.Equal(Application.ExecutablePath, autostart());
             string saved = File.ReadAllText(CfgFile);
             Assert.Contains("RATE=5", saved);
             Assert.Contains("EMAIL=admin@example.test", saved);
@@ -152,7 +153,7 @@ namespace SmartGadget.Tests
                 Field<CheckBox>(p, "chkMonitorDiskAcces").Checked = false;
             });
             Click("refreshToolStripMenuItem");
-            Assert.Null(run.GetValue("SmartStatusMonitor"));
+            Assert.Null(autostart());
             Assert.False(graph.Visible);
             Assert.Equal(height + 60, Table.Height);
 
@@ -205,6 +206,12 @@ namespace SmartGadget.Tests
 
             Call("notifyIcon1_MouseMove", null, null);
             Assert.Equal("Smart Status Monitor - failing: SAMPLE HD1000\n", Field<NotifyIcon>(form, "notifyIcon1").Text);
+            // A long model is cut at the tray text's limit of 63 characters.
+            string failing = Wmi("<Win32_DiskDrive Model='SAMPLE HD1000 SATA 7200RPM 64MB CACHE' InterfaceType='IDE' Size='0'/><MSStorageDriver_FailurePredictStatus PredictFailure='True'/>");
+            Call("timer1_Tick", null, EventArgs.Empty);
+            Call("notifyIcon1_MouseMove", null, null);
+            Assert.Equal("Smart Status Monitor - failing: SAMPLE HD1000 SATA 7200RPM 64MB", Field<NotifyIcon>(form, "notifyIcon1").Text);
+            File.Delete(failing);
 
             Click("quitToolStripMenuItem");
             Application.DoEvents();

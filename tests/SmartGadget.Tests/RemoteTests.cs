@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -39,7 +40,7 @@ namespace SmartGadget.Tests
                                 for (int n; (n = client.Receive(buffer)) > 0;)
                                     text += Encoding.ASCII.GetString(buffer, 0, n);
                                 lock (reports)
-                                    reports.Add(text.Replace("\0", ""));
+                                    reports.Add(text);
                             }
                         }
                     }
@@ -92,6 +93,15 @@ namespace SmartGadget.Tests
             Assert.Contains("<Serial>SN-0001</Serial><Index>0</Index><IsOK>true</IsOK><Parts><Part><Name>C:</Name><Type>NTFS</Type>", entries[0]);
             Assert.Contains("<Serial>SN-0002</Serial><Index>1</Index><IsOK>false</IsOK>", entries[1]);
             Assert.StartsWith("<?xml", entries[1]);
+
+            // A drive whose XML is shorter than the stream's first buffer is sent without padding.
+            string tiny = Wmi("<Win32_DiskDrive Model='M' InterfaceType='USB' Size='0'/>");
+            Call("timer1_Tick", null, EventArgs.Empty);
+            wait.Restart();
+            while (reports.Count == 1 && wait.ElapsedMilliseconds < 10000)
+                Thread.Sleep(50);
+            Assert.EndsWith("</Hdd>", reports[1], StringComparison.Ordinal);
+            File.Delete(tiny);
         }
 
         [Fact]
