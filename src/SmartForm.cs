@@ -95,8 +95,6 @@ namespace SmartGadget
                     // remote mode on.
                     if (configs == "!" || Config.Analyse(configs))
                         this.remoteON = true;
-
-                    sender.Close();
                 }
             }
             catch { }
@@ -137,7 +135,6 @@ namespace SmartGadget
                         string entry = Environment.MachineName + "|" + Encoding.ASCII.GetString(ms.ToArray());
                         sender.Send(System.Text.Encoding.ASCII.GetBytes(entry));
                     }
-                    sender.Close();
                 }
             }
             catch { }
