@@ -532,9 +532,9 @@ namespace SmartGadget
             // RATE is in minutes. The label shows whole hours and leftover minutes, so 90 gives
             // "1h 30min". The interval becomes 90 * 60 * 1000 = 5,400,000 ms. Timer.Interval
             // rejects values below 1, and RATE * 60000 overflows int above 35,791 minutes.
-            int min = Config.RATE / 60;
-            int sec = Config.RATE - min * 60;
-            toolStripStatusLabel1.Text = min.ToString() + "h " + sec.ToString() + "min";
+            int hours = Config.RATE / 60;
+            int minutes = Config.RATE - hours * 60;
+            toolStripStatusLabel1.Text = hours.ToString() + "h " + minutes.ToString() + "min";
             timer1.Interval = Config.RATE * 60 * 1000;
 
             toolStripStatusLog.Visible = Config.LOG;
