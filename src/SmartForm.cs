@@ -257,15 +257,15 @@ namespace SmartGadget
                                 int id = arrVendorSpecific[i * 12 + 2];
                                 int flag = arrVendorSpecific[i * 12 + 4];
                                 bool failureImminent = ((flag & 0x1) == 0x1);
-                                int vendordata = arrVendorSpecific[i * 12 + 5];
-                                int worstness = arrVendorSpecific[i * 12 + 6];
+                                int current = arrVendorSpecific[i * 12 + 5];
+                                int worst = arrVendorSpecific[i * 12 + 6];
                                 int data = BitConverter.ToInt32(arrVendorSpecific, i * 12 + 7);
                                 // An ID of 0 marks an unused slot.
                                 if (id == 0) continue;
 
                                 Smart smart = dicDrives[index].Attributes[id];
-                                smart.Current = vendordata;
-                                smart.Worst = worstness;
+                                smart.Current = current;
+                                smart.Worst = worst;
                                 smart.Data = data;
                                 smart.IsOK = !failureImminent;
                             }
