@@ -89,7 +89,7 @@ namespace SmartGadget
                     sender.Send(System.Text.Encoding.ASCII.GetBytes("CONFIG " + Environment.MachineName));
 
                     // Only one Receive of at most 1024 bytes is parsed as the server's reply.
-                    int bytesRec = sender.Receive(bytes, bytes.Length, 0);
+                    int bytesRec = sender.Receive(bytes, bytes.Length, SocketFlags.None);
                     string configs = System.Text.Encoding.ASCII.GetString(bytes, 0, bytesRec);
                     // A reply of "!" or any configuration that Config.Analyse accepts switches
                     // remote mode on.
@@ -396,7 +396,7 @@ namespace SmartGadget
                 {
                     // Mail goes out on an alert when ALERTEMAIL is set, or after every refresh
                     // when LOGBYEMAIL is set. The subject says which case applies.
-                    if ((Config.ALERTEMAIL && alert != false) || Config.LOGBYEMAIL)
+                    if ((Config.ALERTEMAIL && alert) || Config.LOGBYEMAIL)
                     {
                         if (!String.IsNullOrEmpty(Config.EMAIL) && !String.IsNullOrEmpty(Config.SMTP))
                         {
@@ -482,7 +482,7 @@ namespace SmartGadget
                 // Autostart is a value under the current user's Run key, added or removed to match
                 // the AUTOSTART setting.
                 if (key.GetValue("SmartStatusMonitor") == null && Config.AUTOSTART)
-                    key.SetValue("SmartStatusMonitor", Application.ExecutablePath.ToString());
+                    key.SetValue("SmartStatusMonitor", Application.ExecutablePath);
                 if (key.GetValue("SmartStatusMonitor") != null && !Config.AUTOSTART)
                     key.DeleteValue("SmartStatusMonitor", false);
                 key.Close();
